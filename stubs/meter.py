@@ -51,7 +51,6 @@ class Meter:
             self.flowed()
             self.volume, done = 0, 'volume cleared'
         elif opcode == 0x5c and data in (0, 1):
-            self.flowed()
             self.active, done = data == 0, 'active mode' if data == 0 else 'passive mode'
         elif opcode == 0x5d:
             self.reset()

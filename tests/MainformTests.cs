@@ -169,15 +169,16 @@ namespace FlowMeter.Tests
         [Fact]
         public void Job02_ConnectAndDisconnect()
         {
+            string[] Commands = { "ClearVolume_button", "Reset_button", "ModeSwitch_button", "SensorMode_comboBox" };
             F.Connect();
             Assert.Equal("Disconnect", F.Ui(() => F.Field<Button>("ComLink_button").Text));
-            Assert.All(new[] { "ClearVolume_button", "Reset_button", "ModeSwitch_button", "SensorMode_comboBox" }, Name => Assert.True(Enabled(Name)));
+            Assert.All(Commands, Name => Assert.True(Enabled(Name)));
             Assert.NotNull(F.Field<System.Timers.Timer>("ParserTimer"));
 
             F.Click("ComLink_button");
             Assert.Equal(0, F.Line.Receive(new byte[1]));
             Assert.Equal("Connect", F.Ui(() => F.Field<Button>("ComLink_button").Text));
-            Assert.All(new[] { "ClearVolume_button", "Reset_button", "ModeSwitch_button", "SensorMode_comboBox" }, Name => Assert.False(Enabled(Name)));
+            Assert.All(Commands, Name => Assert.False(Enabled(Name)));
 
             Assert.Equal("Error：Please Select the COM Port", ErrorOnConnect("UnUsed"));
             Assert.Equal("Error!!COM9 Cann't Open", ErrorOnConnect("COM9"));
@@ -218,13 +219,14 @@ namespace FlowMeter.Tests
             F.Connect();
             F.Send(Report96);
             F.WaitFor(() => Directory.GetFiles(".", "UFM01_*.csv").Length == 1);
+            string Log = Directory.GetFiles(".", "UFM01_*.csv")[0];
             F.Send(Report64);
-            F.WaitFor(() => File.ReadAllLines(Directory.GetFiles(".", "UFM01_*.csv")[0]).Length == 3);
+            F.WaitFor(() => File.ReadAllLines(Log).Length == 3);
             F.Click("ComLink_button");
             F.Ui(() => F.Field<CheckBox>("SaveAllData_checkBox").Checked = false);
 
-            string[] Lines = File.ReadAllLines(Directory.GetFiles(".", "UFM01_*.csv")[0]);
-            Assert.Matches(@"^\./UFM01_\d{12}\.csv$", Directory.GetFiles(".", "UFM01_*.csv")[0]);
+            string[] Lines = File.ReadAllLines(Log);
+            Assert.Matches(@"^\./UFM01_\d{12}\.csv$", Log);
             Assert.Equal("Time,DevID,VerID,Volume L,Flow L/H,Temperature Degree,Status", Lines[0]);
             Assert.Matches(@"^\d\d:\d\d:\d\d:\d{4},12345678,01,123\.456,12\.500,20\.0,0x00000000$", Lines[1]);
             Assert.Matches(@"^\d\d:\d\d:\d\d:\d{4},12345678,01,0\.000,1\.000,5\.0,0x00000000$", Lines[2]);
