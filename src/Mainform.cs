@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO.Ports;
 using System.Windows.Forms;
 using System.IO;
+using System.Globalization;
 using System.Timers;
 
 namespace UFC_GUI
@@ -140,8 +141,15 @@ namespace UFC_GUI
                         DevIDStr = DevIDStr.Substring(8, 2) + DevIDStr.Substring(6, 2) + DevIDStr.Substring(4, 2) + DevIDStr.Substring(2, 2) + DevIDStr.Substring(0, 2);
                         // The reversed hex text is parsed as decimal, so each ID byte must hold
                         // two BCD digits. Bytes 78 56 34 12 00 give "7856341200", reversed
-                        // "0012345678", ID 12345678.
-                        Pkg_DevID = Convert.ToUInt64(DevIDStr);
+                        // "0012345678", ID 12345678. Any other digit, here or in the numbers
+                        // below, drops the report as a wrong tag does, and the last ID stays.
+                        ulong DevID;
+                        if (!UInt64.TryParse(DevIDStr, out DevID))
+                        {
+                            UpdateInfor("1");
+                            return;
+                        }
+                        Pkg_DevID = DevID;
                         Pkg_VerID = Meter_ReportBuff[start_position++];
                     }
 
@@ -160,7 +168,11 @@ namespace UFC_GUI
                     // Six BCD bytes, least significant first. With tag 0x0A, bytes 56 34 12 00 00
                     // 00 give 123456, shown as 123.456 L; tag 0x1A leaves the value unscaled.
                     Volume_Str = Volume_Str.Substring(10, 2) + Volume_Str.Substring(8, 2) + Volume_Str.Substring(6, 2) + Volume_Str.Substring(4, 2) + Volume_Str.Substring(2, 2) + Volume_Str.Substring(0, 2);
-                    Pkg_Volume_Positive = Convert.ToDouble(Volume_Str);
+                    if (!Double.TryParse(Volume_Str, NumberStyles.None, null, out Pkg_Volume_Positive))
+                    {
+                        UpdateInfor("1");
+                        return;
+                    }
 
                     if (temp_value == 0x0A)
                         Pkg_Volume_Positive = Pkg_Volume_Positive / 1000;
@@ -194,7 +206,11 @@ namespace UFC_GUI
                     // 1250, that is 12.50. A following sign byte of 0x80 negates it; any other
                     // value keeps it positive.
                     Flow_Str = Flow_Str.Substring(6, 2) + Flow_Str.Substring(4, 2) + Flow_Str.Substring(2, 2) + Flow_Str.Substring(0, 2);
-                    Pkg_Flow = Convert.ToDouble(Flow_Str);
+                    if (!Double.TryParse(Flow_Str, NumberStyles.None, null, out Pkg_Flow))
+                    {
+                        UpdateInfor("1");
+                        return;
+                    }
                     Pkg_Flow = Pkg_Flow / 100;
 
                     temp_value = Meter_ReportBuff[start_position++];
@@ -224,7 +240,11 @@ namespace UFC_GUI
                     string Tmp_Str = Meter_ReportBuff[start_position++].ToString("X2") + Meter_ReportBuff[start_position++].ToString("X2") + Meter_ReportBuff[start_position++].ToString("X2");
                     // Three BCD bytes in hundredths: 34 12 00 gives 1234, that is 12.34 degrees.
                     Tmp_Str = Tmp_Str.Substring(4, 2) + Tmp_Str.Substring(2, 2) + Tmp_Str.Substring(0, 2);
-                    Pkg_Temp = Convert.ToDouble(Tmp_Str);
+                    if (!Double.TryParse(Tmp_Str, NumberStyles.None, null, out Pkg_Temp))
+                    {
+                        UpdateInfor("1");
+                        return;
+                    }
                     Pkg_Temp = Pkg_Temp / 100;
 
                     // Two bytes, low byte first. Any nonzero value turns the status light red.
@@ -326,7 +346,7 @@ namespace UFC_GUI
                 }
                 catch
                 {
-                    MessageBox.Show("Error!!" + SelCom_comboBox.SelectedItem.ToString() + " Cann't Open");
+                    MessageBox.Show("Error!!" + SelCom_comboBox.Text + " Cann't Open");
                 }
             }
             else
@@ -365,8 +385,9 @@ namespace UFC_GUI
         {
             try
             {
-                // This runs on the serial port's thread. UpdateInfor marshals with Invoke and
-                // waits until the light is white, marking that bytes arrived.
+                // This runs on the serial port's thread. UpdateInfor posts the white light,
+                // marking that bytes arrived, with BeginInvoke and does not wait for it, so this
+                // handler never blocks a Close on the UI thread.
                 UpdateInfor("0");
 
                 if (Port1.BytesToRead <= 0)
@@ -475,7 +496,6 @@ namespace UFC_GUI
                 }
 
                 Meter_ReportBuff[0] = Pkg_DataType;
-                Meter_ReportBuff[1] = 1;
                 // Packet byte i lands at slot i+1, which is why the parser's first field sits at
                 // slot 3. Slots 0 and 1 hold the type and the ready flag, and the packet's last
                 // two bytes are not copied. A type 3 frame (23 bytes) fills slots 3 through 21.
@@ -483,6 +503,8 @@ namespace UFC_GUI
                 {
                     Meter_ReportBuff[i + 1] = PortRecevidPkg[i];
                 }
+                // The ready flag is set only once the whole frame is copied.
+                Meter_ReportBuff[1] = 1;
                 PortRecevidLen = 0;                
             }
             catch
@@ -563,7 +585,7 @@ namespace UFC_GUI
             else
             {
                 UpdateStatus delegate1 = new UpdateStatus(UpdateInfor);
-                Invoke(delegate1, new object[] { var });
+                BeginInvoke(delegate1, new object[] { var });
             }
         }
 

@@ -145,7 +145,7 @@ namespace FlowMeter.Tests
 
         string ErrorOnConnect(string Port)
         {
-            F.Ui(() => F.Field<ComboBox>("SelCom_comboBox").SelectedItem = Port);
+            F.Ui(() => { ComboBox Ports = F.Field<ComboBox>("SelCom_comboBox"); Ports.SelectedIndex = -1; return Ports.Text = Port; });
             IAsyncResult Click = F.Form.BeginInvoke(new Action(() => F.Field<Button>("ComLink_button").PerformClick()));
             Form Box = null;
             F.WaitFor(() => (Box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != F.Form)) != null);
@@ -182,11 +182,12 @@ namespace FlowMeter.Tests
 
             Assert.Equal("Error：Please Select the COM Port", ErrorOnConnect("UnUsed"));
             Assert.Equal("Error!!COM9 Cann't Open", ErrorOnConnect("COM9"));
+            Assert.Equal("Error!!COM7x Cann't Open", ErrorOnConnect("COM7x"));
             Assert.Equal("Connect", F.Ui(() => F.Field<Button>("ComLink_button").Text));
         }
 
         [Fact]
-        public void Job03_ReportsOfEachTypeAreShownAndAWrongTagIsDropped()
+        public void Job03_ReportsOfEachTypeAreShownAndAWrongTagOrDigitIsDropped()
         {
             F.Connect();
             F.Send("3C");
@@ -204,6 +205,12 @@ namespace FlowMeter.Tests
 
             F.Send(Report64);
             F.WaitFor(() => F.Field<TextBox>("Volume_textBox").Text == "0.000 L");
+            Assert.Equal(new[] { "87654321", "02", "0.000 L", "1.000 L/H", "5.0 ℃", "0x0000" }, Shown());
+
+            F.Send(Report96.Replace("3C 96 78", "3C 96 7A"));
+            F.WaitFor(() => F.Field<Button>("PortStatus_button").BackColor == Color.Red);
+            F.Send(Report64);
+            F.WaitFor(() => F.Field<Button>("PortStatus_button").BackColor == Color.Green);
             Assert.Equal(new[] { "87654321", "02", "0.000 L", "1.000 L/H", "5.0 ℃", "0x0000" }, Shown());
 
             F.Send(Report64.Replace("0A 00 00 00 00 00 00 0B", "0A 11 11 00 00 00 00 0C"));
