@@ -195,7 +195,7 @@ namespace UFC_GUI
                     }
 
                     temp_value = Meter_ReportBuff[start_position++];
-                    if (temp_value != 0x0B)
+                    if (temp_value != Pkg_Head_RealTime_Flow)
                     {
                         UpdateInfor("1");
                         return;
@@ -220,7 +220,7 @@ namespace UFC_GUI
                     if ((Meter_ReportBuff[0] == 1) || (Meter_ReportBuff[0] == 2))
                     {
                         temp_value = Meter_ReportBuff[start_position++];
-                        if (temp_value != 0x0C)
+                        if (temp_value != Pkg_Head_Amp_Up)
                         {
                             UpdateInfor("1");
                             return;
@@ -231,7 +231,7 @@ namespace UFC_GUI
                     }
 
                     temp_value = Meter_ReportBuff[start_position++];
-                    if (temp_value != 0x0D)
+                    if (temp_value != Pkg_Head_Temperature)
                     {
                         UpdateInfor("1");
                         return;
@@ -302,7 +302,7 @@ namespace UFC_GUI
 
                 Port1.BaudRate = 2400;
                 Port1.PortName = "X";
-                Port1.ReceivedBytesThreshold = Pkg_Head_Report_3;
+                Port1.ReceivedBytesThreshold = 100;
                 Port1.DataReceived += new SerialDataReceivedEventHandler(Port_DataReceived1);
             }
         }
@@ -472,10 +472,9 @@ namespace UFC_GUI
                 }
                 else if ((PortRecevidLen > 0) && (PortRecevidLen > 1))
                 {
-                    // Appending needs a head and type already held; 200 is the size of
-                    // PortRecevidPkg. Here the frame completes only when the count equals the
-                    // defined length exactly.
-                    if ((PortRecevidLen + ReceivedData.Length) > 200)
+                    // Appending needs a head and type already held. Here the frame completes
+                    // only when the count equals the defined length exactly.
+                    if ((PortRecevidLen + ReceivedData.Length) > PortRecevidPkg.Length)
                     {
                         PortRecevidLen = 0;
                         return;
