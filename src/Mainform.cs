@@ -289,7 +289,7 @@ namespace UFC_GUI
                 // The Add call after the semicolon on the else line is outside the if/else, so
                 // every port is listed, with names longer than five characters cut to five.
                 if (port.Length>5)
-                    OnecomNumber = port.Substring(0, 5).ToString();
+                    OnecomNumber = port.Substring(0, 5);
                 else
                     OnecomNumber = port; SelCom_comboBox.Items.Add(OnecomNumber);
             }
@@ -397,7 +397,7 @@ namespace UFC_GUI
                 Port1.Read(ReceivedData, 0, ReceivedData.Length);
 
                 /* Back Ack */
-                if ((ReceivedData.Length == 1) && (ReceivedData[0] == (byte)OPCODE_BACK_ACK))
+                if ((ReceivedData.Length == 1) && (ReceivedData[0] == OPCODE_BACK_ACK))
                 {
                     // A one-byte acknowledgement also discards any partial frame.
                     PortRecevidLen = 0;
@@ -406,7 +406,7 @@ namespace UFC_GUI
 
                 // The head byte may arrive alone; it is kept so the next chunk can supply the
                 // report type.
-                if ((ReceivedData.Length == 1) && (ReceivedData[0] == (byte)Pkg_Head_1))
+                if ((ReceivedData.Length == 1) && (ReceivedData[0] == Pkg_Head_1))
                 {
                     PortRecevidPkg[0] = ReceivedData[0];
                     PortRecevidLen = 1;
@@ -416,14 +416,14 @@ namespace UFC_GUI
                 // A chunk that begins with the head and a report type always restarts the frame,
                 // even when one is half assembled, because this test comes before the append
                 // branch.
-                if ((ReceivedData[0] == (byte)Pkg_Head_1) && ((ReceivedData[1] == (byte)Pkg_Head_Report_1) || (ReceivedData[1] == (byte)Pkg_Head_Report_2) || (ReceivedData[1] == (byte)Pkg_Head_Report_3)))
+                if ((ReceivedData[0] == Pkg_Head_1) && ((ReceivedData[1] == Pkg_Head_Report_1) || (ReceivedData[1] == Pkg_Head_Report_2) || (ReceivedData[1] == Pkg_Head_Report_3)))
                 {
-                    if (ReceivedData[1] == (byte)Pkg_Head_Report_1)
+                    if (ReceivedData[1] == Pkg_Head_Report_1)
                     {
                         Pkg_DataType = 1;
                         Pkg_Define_Len = 39;
                     }
-                    else if (ReceivedData[1] == (byte)Pkg_Head_Report_2)
+                    else if (ReceivedData[1] == Pkg_Head_Report_2)
                     {
                         Pkg_DataType = 2;
                         Pkg_Define_Len = 32;
@@ -444,14 +444,14 @@ namespace UFC_GUI
                     if (PortRecevidLen < Pkg_Define_Len)
                         return;
                 }
-                else if ((PortRecevidLen == 1) && (PortRecevidPkg[0] == (byte)Pkg_Head_1) && ((ReceivedData[0] == (byte)Pkg_Head_Report_2) || (ReceivedData[0] == (byte)Pkg_Head_Report_3) || (ReceivedData[0] == (byte)Pkg_Head_Report_1)))
+                else if ((PortRecevidLen == 1) && (PortRecevidPkg[0] == Pkg_Head_1) && ((ReceivedData[0] == Pkg_Head_Report_2) || (ReceivedData[0] == Pkg_Head_Report_3) || (ReceivedData[0] == Pkg_Head_Report_1)))
                 {
-                    if (ReceivedData[0] == (byte)Pkg_Head_Report_1)
+                    if (ReceivedData[0] == Pkg_Head_Report_1)
                     {
                         Pkg_DataType = 1;
                         Pkg_Define_Len = 39;
                     }
-                    else if (ReceivedData[0] == (byte)Pkg_Head_Report_2)
+                    else if (ReceivedData[0] == Pkg_Head_Report_2)
                     {
                         Pkg_DataType = 2;
                         Pkg_Define_Len = 32;
@@ -594,7 +594,7 @@ namespace UFC_GUI
         {
             if (!DevID_textBox.InvokeRequired)
             {
-                DevID_textBox.Text = Pkg_DevID.ToString("");
+                DevID_textBox.Text = Pkg_DevID.ToString();
                 Ver_textBox.Text = Pkg_VerID.ToString("D2");
                 Volume_textBox.Text = Pkg_Volume_Positive.ToString("F3") + " L";
                 Flow_textBox.Text = Pkg_Flow.ToString("F3") + " L/H";
