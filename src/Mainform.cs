@@ -117,7 +117,6 @@ namespace UFC_GUI
             }
             else
             {
-                System.Timers.Timer LocalTimer = (System.Timers.Timer)source;
                 // Layout per type: types 1 and 2 start with a five-byte ID and a version byte.
                 // Type 1 adds a 0x0E/0x1E block of six skipped bytes after the volume. Types 1 and
                 // 2 add a 0x0C block of two skipped bytes after the flow sign. These offsets must
@@ -622,9 +621,8 @@ namespace UFC_GUI
             byte[] SendData = new byte[1];
 
             SendData[0] = 0xFD;
-            bool Result = CheckMeterStatus();
-            if (Result == false)
-               return;
+            if (!CheckMeterStatus())
+                return;
 
             SendCmd(OPCODE_CLEAR_VOLUME, SendData);
         }
@@ -636,8 +634,7 @@ namespace UFC_GUI
             // The combo box index is sent as the mode byte, 0 or 1.
             SendData[0] = SensorMode;
 
-            bool Result = CheckMeterStatus();
-            if (Result == false)
+            if (!CheckMeterStatus())
                 return;
 
             SendCmd(OPCODE_MODE_SWITCH, SendData);
@@ -665,8 +662,7 @@ namespace UFC_GUI
 
             SendData[0] = 0xCB;
 
-            bool Result = CheckMeterStatus();
-            if (Result == false)
+            if (!CheckMeterStatus())
                 return;
 
             SendCmd(OPCODE_READ_SENSOR, SendData);
@@ -678,8 +674,7 @@ namespace UFC_GUI
 
             SendData[0] = 0x0F;
 
-            bool Result = CheckMeterStatus();
-            if (Result == false)
+            if (!CheckMeterStatus())
                 return;
 
             SendCmd(OPCODE_READ_SENSOR, SendData);
@@ -691,8 +686,7 @@ namespace UFC_GUI
 
             SendData[0] = 0xFD;
 
-            bool Result = CheckMeterStatus();
-            if (Result == false)
+            if (!CheckMeterStatus())
                 return;
 
             SendCmd(OPCODE_RESET, SendData);
@@ -705,11 +699,8 @@ namespace UFC_GUI
 
         private bool CheckMeterStatus()
         {
-            bool Result = false;
-
             // This only checks that the port is open; no exchange with the meter happens here.
-            Result = Port1.IsOpen;
-            return Result;
+            return Port1.IsOpen;
         }
     }
 }
