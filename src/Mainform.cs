@@ -185,12 +185,7 @@ namespace UFC_GUI
                             return;
                         }
 
-                        start_position++;
-                        start_position++;
-                        start_position++;
-                        start_position++;
-                        start_position++;
-                        start_position++;
+                        start_position += 6;
                     }
 
                     temp_value = Meter_ReportBuff[start_position++];
@@ -225,8 +220,7 @@ namespace UFC_GUI
                             return;
                         }
 
-                        start_position++;
-                        start_position++;
+                        start_position += 2;
                     }
 
                     temp_value = Meter_ReportBuff[start_position++];
@@ -469,7 +463,7 @@ namespace UFC_GUI
                     if (PortRecevidLen < Pkg_Define_Len)
                         return;
                 }
-                else if ((PortRecevidLen > 0) && (PortRecevidLen > 1))
+                else if (PortRecevidLen > 1)
                 {
                     // Appending needs a head and type already held. Here the frame completes
                     // only when the count equals the defined length exactly.
